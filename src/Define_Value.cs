@@ -8,3 +8,22 @@ public class Define_Value
 
 
 }
+
+public enum GAMEPLAY_STATE
+{
+    PLAY,
+    END,
+}
+
+public enum TIMER_STATE
+{
+    STOP,
+    CHECKING,
+}
+
+public enum RewardType
+{
+    Bonus,
+    Revival,
+    Exit,
+}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RenviTia;
 namespace MergeAndRun
 {
     /// <summary>

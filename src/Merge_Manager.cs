@@ -1,8 +1,6 @@
 using UnityEngine;
-using RenviTia;
 using System.Collections;
 using DG.Tweening;
-using RenviTia.Data;
 using System.Collections.Generic;
 
 namespace MergeAndRun

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace MergeAndRun
+{
+    public class Protocol_Set : MonoBehaviour
+    {
+    }
+}
