@@ -64,6 +64,12 @@ public class JobTests : GameTest
         Text label = GameObject.Find("Label").GetComponent<Text>();
         Assert.Equal("Play", label.text);
         Assert.Same(MergeAndRun_Manager.US_Font, label.font);
+
+        Application.systemLanguage = SystemLanguage.Korean;
+        Load(Scene_Manager.SceneType.Lobby);
+        label = GameObject.Find("Label").GetComponent<Text>();
+        Assert.Equal("게임 시작", label.text);
+        Assert.Same(MergeAndRun_Manager.KO_Font, label.font);
     }
 
     [Fact]
@@ -216,7 +222,7 @@ public class JobTests : GameTest
         Assert.Equal("10 / 10", CountText());
         Merge_Devil sent = Devils().First(devil => devil.devilLevel == 1);
 
-        Drag(sent.transform.position, new Vector3(0, 400, 0));
+        Drag(Place(sent, 0, 200), new Vector3(0, 400, 0));
 
         Assert.False(sent.gameObject.activeSelf);
         Assert.Equal(2, GamePlay_Manager.Battle_Manager.Devil_Level);
