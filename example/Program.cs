@@ -33,15 +33,16 @@ public static class Program
         Show("GamePlay after 8.6 s");
 
         List<Merge_Devil> levelOne = Devils().Where(devil => devil.devilLevel == 1).ToList();
-        Drag(levelOne[0].transform.position, levelOne[1].transform.position);
-        Show("Dragged a level-1 creature onto another at " + levelOne[1].transform.position);
+        Vector3 drop = TouchPoint(levelOne[1]);
+        Drag(TouchPoint(levelOne[0]), drop);
+        Show("Dragged a level-1 creature onto another at " + drop);
 
         Merge_Devil sent = Devils().First(devil => devil.devilLevel == GamePlay_Manager.Battle_Manager.Devil_Level);
-        Drag(sent.transform.position, new Vector3(0, 400, 0));
+        Drag(TouchPoint(sent), new Vector3(0, 400, 0));
         Show("Dragged a level-" + sent.devilLevel + " creature into the battle area");
 
         Merge_Devil dropped = Devils().First();
-        Vector3 start = dropped.transform.position;
+        Vector3 start = TouchPoint(dropped);
         Drag(start, new Vector3(start.x, -600, 0));
         Show("Dropped a creature below the merge area: back at " + dropped.transform.position);
 
@@ -58,6 +59,25 @@ public static class Program
     {
         Transform set = GamePlay_Manager.Merge_Manager.Devil_Set_Transform;
         return Enumerable.Range(0, set.childCount).Select(i => set.GetChild(i).GetComponent<Merge_Devil>());
+    }
+
+    /// <summary>A point of the creature that no other creature draws over, as a player would touch it.</summary>
+    static Vector3 TouchPoint(Merge_Devil devil)
+    {
+        int[] offsets = { 0, 10, -10, 20, -20 };
+        foreach (int dy in offsets)
+        {
+            foreach (int dx in offsets)
+            {
+                Vector3 point = devil.transform.position + new Vector3(dx, dy, 0);
+                List<RaycastResult> hits = new List<RaycastResult>();
+                EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = point }, hits);
+                GameObject front = hits.Select(hit => hit.gameObject).First(hit => hit.GetComponent<Merge_Devil>() != null || hit.name == "Devil_Area");
+                if ((front.GetComponent<Merge_Devil>() ?? front.transform.parent.GetComponent<Merge_Devil>()) == devil)
+                    return point;
+            }
+        }
+        return devil.transform.position;
     }
 
     static void Drag(Vector3 from, Vector3 to)
