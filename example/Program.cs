@@ -32,16 +32,16 @@ public static class Program
         EngineHost.Run(8.6f);
         Show("GamePlay after 8.6 s");
 
-        List<Merge_Devil> levelOne = Devils().Where(devil => devil.devilLevel == 1).ToList();
+        List<Merge_Devil> levelOne = Scenes.Devils().Where(devil => devil.devilLevel == 1).ToList();
         Vector3 drop = TouchPoint(levelOne[1]);
         Drag(TouchPoint(levelOne[0]), drop);
         Show("Dragged a level-1 creature onto another at " + drop);
 
-        Merge_Devil sent = Devils().First(devil => devil.devilLevel == GamePlay_Manager.Battle_Manager.Devil_Level);
+        Merge_Devil sent = Scenes.Devils().First(devil => devil.devilLevel == GamePlay_Manager.Battle_Manager.Devil_Level);
         Drag(TouchPoint(sent), new Vector3(0, 400, 0));
         Show("Dragged a level-" + sent.devilLevel + " creature into the battle area");
 
-        Merge_Devil dropped = Devils().First();
+        Merge_Devil dropped = Scenes.Devils().First();
         Vector3 start = TouchPoint(dropped);
         Drag(start, new Vector3(start.x, -600, 0));
         Show("Dropped a creature below the merge area: back at " + dropped.transform.position);
@@ -55,12 +55,6 @@ public static class Program
         return 0;
     }
 
-    static IEnumerable<Merge_Devil> Devils()
-    {
-        Transform set = GamePlay_Manager.Merge_Manager.Devil_Set_Transform;
-        return Enumerable.Range(0, set.childCount).Select(i => set.GetChild(i).GetComponent<Merge_Devil>());
-    }
-
     /// <summary>A point of the creature that no other creature draws over, as a player would touch it.</summary>
     static Vector3 TouchPoint(Merge_Devil devil)
     {
@@ -72,8 +66,7 @@ public static class Program
                 Vector3 point = devil.transform.position + new Vector3(dx, dy, 0);
                 List<RaycastResult> hits = new List<RaycastResult>();
                 EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = point }, hits);
-                GameObject front = hits.Select(hit => hit.gameObject).First(hit => hit.GetComponent<Merge_Devil>() != null || hit.name == "Devil_Area");
-                if ((front.GetComponent<Merge_Devil>() ?? front.transform.parent.GetComponent<Merge_Devil>()) == devil)
+                if (hits.Select(hit => hit.gameObject.transform.GetComponentInParent<Merge_Devil>()).First(found => found != null) == devil)
                     return point;
             }
         }
@@ -93,7 +86,7 @@ public static class Program
         Console.WriteLine("  scene: " + MergeAndRun_Manager.Scene_Manager.Current_SceneType);
         if (MergeAndRun_Manager.Scene_Manager.Current_SceneType == Scene_Manager.SceneType.GamePlay)
         {
-            Console.WriteLine("  creatures: " + string.Join(", ", Devils().Select(devil => "lv" + devil.devilLevel + " " + devil.transform.position)));
+            Console.WriteLine("  creatures: " + string.Join(", ", Scenes.Devils().Select(devil => "lv" + devil.devilLevel + " " + devil.transform.position)));
             Console.WriteLine("  count text: " + GameObject.Find("DevilCount_Text").GetComponent<Text>().text);
             Console.WriteLine("  battle level: " + GamePlay_Manager.Battle_Manager.Devil_Level);
         }

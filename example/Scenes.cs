@@ -1,6 +1,8 @@
 // What the game's scenes and prefabs hold (scenes are not written: this plays their part), registered
 // by name with the engine stand-in. Serialized fields are set as the engine's loader would, before
 // the objects wake; the rest the scripts find by name.
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using MergeAndRun;
 using PathologicalGames;
@@ -18,6 +20,13 @@ public static class Scenes
         EngineHost.RegisterScene("Tutorial", () => Label("tutorial_merge"));
         EngineHost.RegisterScene("GDPR", () => Label("gdpr_consent"));
         EngineHost.RegisterScene("GamePlay", GamePlay);
+    }
+
+    /// <summary>The creatures on the merge board, in drawing order.</summary>
+    public static List<Merge_Devil> Devils()
+    {
+        Transform set = GamePlay_Manager.Merge_Manager.Devil_Set_Transform;
+        return Enumerable.Range(0, set.childCount).Select(i => set.GetChild(i).GetComponent<Merge_Devil>()).ToList();
     }
 
     /// <summary>Sets a serialized field, private or not, as the engine's loader does.</summary>

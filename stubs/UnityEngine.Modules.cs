@@ -126,7 +126,7 @@ namespace UnityEngine.EventSystems
             List<RaycastResult> hits = new List<RaycastResult>();
             Point(eventData, from);
             RaycastAll(eventData, hits);
-            IDragHandler handler = hits.Select(hit => Handler(hit.gameObject.transform)).FirstOrDefault(found => found != null);
+            IDragHandler handler = hits.Select(hit => hit.gameObject.transform.GetComponentInParent<IDragHandler>()).FirstOrDefault(found => found != null);
             if (handler == null)
                 return;
             ((IBeginDragHandler)handler).OnBeginDrag(eventData);
@@ -136,17 +136,6 @@ namespace UnityEngine.EventSystems
                 handler.OnDrag(eventData);
             }
             ((IEndDragHandler)handler).OnEndDrag(eventData);
-        }
-
-        static IDragHandler Handler(Transform transform)
-        {
-            for (; transform != null; transform = transform.parent)
-            {
-                IDragHandler handler = transform.GetComponent<IDragHandler>();
-                if (handler != null)
-                    return handler;
-            }
-            return null;
         }
 
         static void Point(PointerEventData eventData, Vector3 position)

@@ -30,8 +30,7 @@ public abstract class GameTest
 
     protected static List<Merge_Devil> Devils()
     {
-        Transform set = GamePlay_Manager.Merge_Manager.Devil_Set_Transform;
-        return Enumerable.Range(0, set.childCount).Select(i => set.GetChild(i).GetComponent<Merge_Devil>()).ToList();
+        return Scenes.Devils();
     }
 
     protected static Vector3 Place(Merge_Devil devil, float x, float y)
