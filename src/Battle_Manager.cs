@@ -10,7 +10,7 @@ namespace MergeAndRun
         [SerializeField] RectTransform Area_Bottom;
         [SerializeField] int devil_Level;
 
-        public float Area_Bottom_PosY { get { return Area_Bottom.GetComponent<RectTransform>().position.y; } }
+        public float Area_Bottom_PosY { get { return Area_Bottom.position.y; } }
         public int Devil_Level { get { return devil_Level; } }
 
         void Awake()

@@ -25,9 +25,9 @@ namespace MergeAndRun
         /// These bounds are world positions of marker objects, so they follow the layout and camera
         /// rather than fixed numbers.
         /// </summary>
-        public float Area_Left_PosX { get { return Area_Left.GetComponent<RectTransform>().position.x; } }
-        public float Area_Right_PosX { get { return Area_Right.GetComponent<RectTransform>().position.x; } }
-        public float Area_Bottom_PosY { get { return Area_Bottom.GetComponent<RectTransform>().position.y; } }
+        public float Area_Left_PosX { get { return Area_Left.position.x; } }
+        public float Area_Right_PosX { get { return Area_Right.position.x; } }
+        public float Area_Bottom_PosY { get { return Area_Bottom.position.y; } }
         /// <summary>
         /// 최소 레벨1 데블수 확인용 변수
         /// </summary>
