@@ -129,21 +129,17 @@ namespace MergeAndRun
             MergeAndRun_Manager.Audio_Manager.Devil_Spawn_Level_Check(level + 1);
         }
 
-        void SpawnAndDespawnEffect(Vector3 _Eff)
+        void SpawnAndDespawnEffect(Vector3 _pos)
         {
-            StartCoroutine("SpawnAndDespawnEffect_Coroutine", _Eff);
+            StartCoroutine("SpawnAndDespawnEffect_Coroutine", _pos);
         }
 
-        IEnumerator SpawnAndDespawnEffect_Coroutine(Vector3 _Eff)
+        IEnumerator SpawnAndDespawnEffect_Coroutine(Vector3 _pos)
         {
-            Transform effect_tr = GameUtils.SpawnPrefab("devil_spawn_anim", Effect_Set, _Eff, new Vector3(2, 2, 2));
+            Transform effect_tr = GameUtils.SpawnPrefab("devil_spawn_anim", Effect_Set, _pos, new Vector3(2, 2, 2));
             yield return new WaitForSeconds(0.7f);
 
             GameUtils.DespawnPrefab(effect_tr);
-
-
-            effect_tr = null;
-            yield break;
         }
 
         public void Check_Devil_Timer()
@@ -159,7 +155,6 @@ namespace MergeAndRun
         IEnumerator devilMaker()
         {
             int rand = 0;
-            int level = 0;
 
             // CHECKING blocks further timer starts until this spawn finishes.
             Timer_State = TIMER_STATE.CHECKING;
@@ -184,7 +179,7 @@ namespace MergeAndRun
                     rand = 1;
                     Min_Devil_LV1_Count++;
                 }
-                level = Make_Devil_Level(rand);
+                int level = Make_Devil_Level(rand);
                 Vector3 pos = Make_Devil_Position();
                 SpawnDevil(level, pos);
                 MergeAndRun_Manager.Audio_Manager.Devil_Spawn();
@@ -207,21 +202,19 @@ namespace MergeAndRun
 
         public void Make_Devil_Booster(int level)
         {
-            Vector3 pos = Vector3.zero;
             if (GamePlay_Manager.GamePlay_State != GAMEPLAY_STATE.END)
             {
-                pos = Make_Devil_Position();
+                Vector3 pos = Make_Devil_Position();
                 SpawnDevil(level, pos);
             }
         }
 
         public IEnumerator Make_Devil_Continue()
         {
-            Vector3 pos = Vector3.zero;
             for (int i = 0; i < GamePlaydatas.ContinueSpawnDevilCount; i++)
             {
                 yield return new WaitForSeconds(0.2f);
-                pos = Make_Devil_Position();
+                Vector3 pos = Make_Devil_Position();
                 SpawnDevil(1, pos);
             }
         }
@@ -243,9 +236,7 @@ namespace MergeAndRun
 
         IEnumerator Booster4_Effect(Vector3 _pos)
         {
-            Transform _eff = null;
-
-            _eff = GameUtils.SpawnPrefab("levelup", GamePlay_Manager.GamePlay_UIManager.Effect_Set, _pos, Vector3.one);
+            Transform _eff = GameUtils.SpawnPrefab("levelup", GamePlay_Manager.GamePlay_UIManager.Effect_Set, _pos, Vector3.one);
 
             yield return new WaitForSeconds(1f);
 
@@ -254,17 +245,12 @@ namespace MergeAndRun
 
         Vector3 Make_Devil_Position()
         {
-            Vector3 pos;
-            int count_list_width = 0;
-            int count_list_height = 0;
-
             // Coordinates are truncated to ints and Random.Range excludes the upper int bound, so
             // spawns land on whole units strictly short of the right and top markers.
-            count_list_width = Random.Range((int)Area_Left.position.x, (int)Area_Right.position.x);
-            count_list_height = Random.Range((int)Area_Bottom.position.y, (int)Area_Top.position.y);
-            pos = new Vector3(count_list_width, count_list_height, 0);
+            int pos_x = Random.Range((int)Area_Left.position.x, (int)Area_Right.position.x);
+            int pos_y = Random.Range((int)Area_Bottom.position.y, (int)Area_Top.position.y);
 
-            return pos;
+            return new Vector3(pos_x, pos_y, 0);
         }
 
         int Make_Devil_Level(int rate)
@@ -288,33 +274,12 @@ namespace MergeAndRun
         #region CHECK
         bool Check_Timer_Start_Bool()
         {
-            bool check = false;
-
-            if (GamePlay_Manager.GamePlay_State != GAMEPLAY_STATE.END && GamePlaydatas.CURRENT_DEVIL_COUNT < GamePlaydatas.MAX_DEVIL_COUNT && Timer_State == TIMER_STATE.STOP)
-            {
-                check = true;
-            }
-            else
-            {
-                check = false;
-            }
-
-            return check;
+            return GamePlay_Manager.GamePlay_State != GAMEPLAY_STATE.END && GamePlaydatas.CURRENT_DEVIL_COUNT < GamePlaydatas.MAX_DEVIL_COUNT && Timer_State == TIMER_STATE.STOP;
         }
 
         bool Check_Timer_Bool()
         {
-            bool check = false;
-
-            if (GamePlay_Manager.GamePlay_State != GAMEPLAY_STATE.END && GamePlaydatas.CURRENT_DEVIL_COUNT < GamePlaydatas.MAX_DEVIL_COUNT)
-            {
-                check = true;
-            }
-            else
-            {
-                check = false;
-            }
-            return check;
+            return GamePlay_Manager.GamePlay_State != GAMEPLAY_STATE.END && GamePlaydatas.CURRENT_DEVIL_COUNT < GamePlaydatas.MAX_DEVIL_COUNT;
         }
         #endregion
 
