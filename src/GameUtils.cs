@@ -13,11 +13,10 @@ namespace MergeAndRun
         /// <returns>the number as a comma separated string</returns>
         public static string InsertCommaInt(int _num)
         {
-            string temp = string.Empty;
             // The "#,###" format yields an empty string for 0, hence the override below. Negatives
             // keep their sign, so -1234 becomes "-1,234", and the separator follows the current
             // culture.
-            temp = string.Format("{0:#,###}", _num);
+            string temp = string.Format("{0:#,###}", _num);
 
             if (_num == 0)
                 temp = "0";
@@ -26,8 +25,7 @@ namespace MergeAndRun
         }
         public static string InsertCommaLong(long _num)
         {
-            string temp = string.Empty;
-            temp = string.Format("{0:#,###}", _num);
+            string temp = string.Format("{0:#,###}", _num);
 
             if (_num == 0)
                 temp = "0";
@@ -63,17 +61,14 @@ namespace MergeAndRun
         }
         public static int UserCoin() 
         {
-            int myCoin = 0;
-            myCoin = GamePreference_Manager.GetUserCoin();
-            return myCoin;
+            return GamePreference_Manager.GetUserCoin();
         }
         /// <summary>
         /// Unchecked int addition, so a total above int.MaxValue wraps to a negative number.
         /// </summary>
         public static void AddUserCoin(int addcoin) 
         {
-            int myCoin = 0;
-            myCoin = GamePreference_Manager.GetUserCoin();
+            int myCoin = GamePreference_Manager.GetUserCoin();
             GamePreference_Manager.SetUserCoin(myCoin+ addcoin);
         }
         /// <summary>
@@ -82,8 +77,7 @@ namespace MergeAndRun
         /// </summary>
         public static bool UseUserCoin(int usecoin ) 
         {
-            int myCoin = 0;
-            myCoin = GamePreference_Manager.GetUserCoin();
+            int myCoin = GamePreference_Manager.GetUserCoin();
 
             if (usecoin> myCoin)
             {
