@@ -72,17 +72,9 @@ namespace MergeAndRun
         }
         public static bool GetIsEffectSound()
         {
-            bool result = false;
             // Defaults to 1, so sound is on for a fresh install. Any stored value other than 1
             // reads as off. The getter also refreshes the static flag.
-            if (PlayerPrefs.GetInt("IsEffectSound", 1) == 1)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
+            bool result = PlayerPrefs.GetInt("IsEffectSound", 1) == 1;
 
             GamePlaydatas.IS_EFFECT_SOUND = result;
 
@@ -103,15 +95,7 @@ namespace MergeAndRun
         }
         public static bool GetIsMusicSound()
         {
-            bool result = false;
-            if (PlayerPrefs.GetInt("IsMusicSound", 1) == 1)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
+            bool result = PlayerPrefs.GetInt("IsMusicSound", 1) == 1;
 
             GamePlaydatas.IS_MUSIC_SOUND = result;
 
@@ -131,18 +115,8 @@ namespace MergeAndRun
         }
         public static bool GetIsTutorialClear()
         {
-            bool result = false;
             // A fresh install reads as not cleared. Only an exact 1 counts as cleared.
-            if (PlayerPrefs.GetInt("isTutorialClear", 0) == 1)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
-
-            return result;
+            return PlayerPrefs.GetInt("isTutorialClear", 0) == 1;
         }
 
         public static void SetisGDPR(bool isOnOff)
@@ -162,18 +136,8 @@ namespace MergeAndRun
         }
         public static bool GetIsGDPR()
         {
-            bool result = false;
             // A fresh install reads as not consented until SetisGDPR(true) is called.
-            if (PlayerPrefs.GetInt("IsGDPR", 0) == 1)
-            {
-                result = true;
-            }
-            else
-            {
-                result = false;
-            }
-
-            return result;
+            return PlayerPrefs.GetInt("IsGDPR", 0) == 1;
         }
 
 
