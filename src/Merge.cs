@@ -71,8 +71,7 @@ namespace MergeAndRun
                                 {
                                     if (raycastResults[i].gameObject.GetComponent<Merge_Devil>() != null)
                                     {
-                                        RaycastResult _Devil = raycastResults[i];
-                                        Merge_Devil _TargetDevil = _Devil.gameObject.GetComponent<Merge_Devil>();
+                                        Merge_Devil _TargetDevil = raycastResults[i].gameObject.GetComponent<Merge_Devil>();
 
                                         // A merge needs a different creature of the same level
                                         // whose next level is still below MAX_DEVIL_LEVEL; e.g.
