@@ -94,7 +94,7 @@ namespace MergeAndRun
             if (!GamePlaydatas.isContinue)
             {
                 // 첫 데블 생성
-                SpawnDevil(1, Make_Devil_Position());
+                SpawnDevil(GamePlaydatas.DEVIL_START_LEVEL, Make_Devil_Position());
             }
 
             // 2번째 데블 
@@ -215,7 +215,7 @@ namespace MergeAndRun
             {
                 yield return new WaitForSeconds(0.2f);
                 Vector3 pos = Make_Devil_Position();
-                SpawnDevil(1, pos);
+                SpawnDevil(GamePlaydatas.DEVIL_START_LEVEL, pos);
             }
         }
 
