@@ -83,7 +83,7 @@ public static class Scenes
         new GameObject("GamePlay_Manager", typeof(GamePlay_Manager));
 
         SpawnPool pool = new GameObject("PoolManager").AddComponent<SpawnPool>();
-        for (int level = 1; level <= 10; level++)
+        for (int level = 1; level <= GamePlaydatas.MAX_DEVIL_LEVEL; level++)
         {
             int devilLevel = level;
             pool.AddPrefab("Merge_Devil_lv" + level, () => Devil(devilLevel));
