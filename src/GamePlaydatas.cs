@@ -40,14 +40,14 @@ namespace MergeAndRun
         public static bool isFirstProtocol_Send = false;
 
         ///////////// 부스터 가격 //////////////
-        public static int Bootster1_Price = 700;
+        public static int Booster1_Price = 700;
         /// <summary>
         /// Booster prices in coins. GameUtils.UseUserCoin refuses any amount above the stored
         /// balance and leaves the balance unchanged.
         /// </summary>
-        public static int Bootster2_Price = 500;
-        public static int Bootster3_Price = 600;
-        public static int Bootster4_Price = 300;
+        public static int Booster2_Price = 500;
+        public static int Booster3_Price = 600;
+        public static int Booster4_Price = 300;
 
         ///////////// 부스터 사용여부 ///////////////
         public static bool isBooster_1 = false; // 상점에 부스터가 있는가?
