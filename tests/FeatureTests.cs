@@ -6,8 +6,8 @@ using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the game, as the game joins its parts.</summary>
-public class JobTests : GameTest
+/// <summary>One test for each thing the game does, as the game joins its parts.</summary>
+public class FeatureTests : GameTest
 {
     [Fact]
     public void Boot_finds_the_managers_keeps_them_and_loads_Intro()
